@@ -84,9 +84,7 @@ namespace Ideia
             {
                 Vector2 strSize = sFont.MeasureString(menu[i]);
                 Vector2 strPos = new Vector2(size.X - (strSize.X + 40), 40 + 50 * i);
-                // Text is drawn with a vertical origin of half its height, so the visible text
-                // sits half a line above this rectangle.
-                rects[i] = new Rectangle((int)strPos.X, (int)strPos.Y, (int)strSize.X, (int)strSize.Y);
+                rects[i] = new Rectangle((int)strPos.X, (int)(strPos.Y - strSize.Y / 2), (int)strSize.X, (int)strSize.Y);
                 Color cor = Color.White;
                 float scale = 1f;
                 if (i == selectedMenu)

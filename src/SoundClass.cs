@@ -25,7 +25,7 @@ namespace Ideia
 
         public void Play(int SoundNo, float Volume)
         {
-            sndeff[SoundNo].Play(Volume);
+            sndeff[SoundNo].Play(Volume, 0, 0);
         }
     }
 }
