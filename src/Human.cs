@@ -62,10 +62,10 @@ namespace Ideia
                 float diferenca = rotation - a;
                 if (diferenca < Math.PI)
                 {
-                    if (diferenca > rotationFactor)
+                    if (Math.Abs(diferenca) <= rotationFactor)
                         rotation = a;
                     else
-                        rotation += rotationFactor;
+                        rotation -= Math.Sign(diferenca) * rotationFactor;
                 }
                 if (diferenca >= Math.PI)
                 {

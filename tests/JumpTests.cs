@@ -35,6 +35,20 @@ namespace Ideia.Tests
         }
 
         [Fact]
+        public void TheSkydiverTurnsOneStepAFrameTowardItsAngleAndSettlesOnItWhenNear()
+        {
+            Vector2 size = new Vector2(800, 480);
+            // A quarter turn away: one step of 0.04 toward it, not a snap.
+            var far = new Human(new Vector2(600, 240));
+            far.Update(1 / 60.0, Vector2.Zero, size);
+            Assert.Equal(-0.04f, far.Rotation, 5);
+            // Less than a step away: it settles on the angle, not past it.
+            var near = new Human(new Vector2(404, 440));
+            near.Update(1 / 60.0, Vector2.Zero, size);
+            Assert.Equal(Statics.AngleByMousePosition(near.Position, size) - MathHelper.PiOver2, near.Rotation, 5);
+        }
+
+        [Fact]
         public void AGoalReachedScoresMaxTimeLessItsWholeSecondsAndMovesOneTimedOutMovesAndScoresNothing()
         {
             fixture.Run(() =>
