@@ -28,12 +28,12 @@ namespace Ideia
         {
             // X comes from the millisecond part of time, Y from a new Random; both land in the
             // middle half of the screen, a range of 0.25..0.75 of each size.
-            double num1 = (time % 1000) / 1000;
+            double xFraction = (time % 1000) / 1000;
             // A fresh Random is time-seeded, so calls within the same clock tick produce the same
             // Y.
             Random rd = new Random();
-            double num2 = rd.NextDouble();
-            position = new Vector2((float)(Size.X/2 + (num1-0.5)*Size.X/2), (float)(Size.Y / 2 + (num2 - 0.5) * Size.Y/2));
+            double yFraction = rd.NextDouble();
+            position = new Vector2((float)(Size.X/2 + (xFraction-0.5)*Size.X/2), (float)(Size.Y / 2 + (yFraction - 0.5) * Size.Y/2));
             timeHere = 0;
         }
 

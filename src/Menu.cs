@@ -12,12 +12,12 @@ namespace Ideia
 
         public Menu(Texture2D back, Texture2D middle, Texture2D middleWB, Texture2D parachute, Vector2 size)
         {
-            string[] menuu = new string[] { 
+            string[] items = new string[] { 
                 "JUMP",
                 "CREDITS",
                 "EXIT",
             };
-            menu = new Screen(menuu,back,middle,middleWB, parachute, size);
+            menu = new Screen(items,back,middle,middleWB, parachute, size);
             credits = false;
         }
 
@@ -31,7 +31,7 @@ namespace Ideia
             {
                 // Sound 0 is the confirm sound for every choice.
                 sc.Play(0);
-                // Indices follow the menuu array order: 0 jump, 1 credits, 2 exit.
+                // Indices follow the items array order: 0 jump, 1 credits, 2 exit.
                 if (menu.Selected == 0)
                     enterGame = true;
                 else if (menu.Selected == 1)

@@ -18,12 +18,12 @@ namespace Ideia
             level = 0;
             // Takes the larger screen-to-texture ratio so the backdrop covers the screen; e.g.
             // 800x600 over 1024x512 gives 0.78 and 1.17, so 1.17.
-            float t1 = size.X / texture[0].Width;
-            float t2 = size.Y / texture[0].Height;
-            if (t2 > t1)
-                zoom = t2;
+            float widthRatio = size.X / texture[0].Width;
+            float heightRatio = size.Y / texture[0].Height;
+            if (heightRatio > widthRatio)
+                zoom = heightRatio;
             else
-                zoom = t1;
+                zoom = widthRatio;
             
             text = texture;
         }
@@ -44,12 +44,12 @@ namespace Ideia
         {
             // text needs an entry for the new level, or indexing throws.
             level++;
-            float t1 = size.X / text[level].Width;
-            float t2 = size.Y / text[level].Height;
-            if (t2 > t1)
-                zoom = t2;
+            float widthRatio = size.X / text[level].Width;
+            float heightRatio = size.Y / text[level].Height;
+            if (heightRatio > widthRatio)
+                zoom = heightRatio;
             else
-                zoom = t1;
+                zoom = widthRatio;
         }
     }
 }
