@@ -48,7 +48,7 @@ namespace Ideia
         public float Scale()
         {
             // E.g. size 0.5 at h 50 gives scale 5.
-            return (float)(h * size /5);
+            return h * size /5;
         }
         public static Rectangle SpriteByType(int Type)
         {

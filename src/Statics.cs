@@ -12,9 +12,9 @@ namespace Ideia
             // extends it to the full circle. At the exact centre the quotient is 0/0 and yields
             // NaN.
             if (Mouse.X >= ScreenSize.X / 2)
-                return (float)Math.Atan((double)((Mouse.Y - ScreenSize.Y / 2) / (Mouse.X - ScreenSize.X / 2)));
+                return (float)Math.Atan((Mouse.Y - ScreenSize.Y / 2) / (Mouse.X - ScreenSize.X / 2));
             else
-                return (float)Math.Atan((double)((Mouse.Y - ScreenSize.Y / 2) / (Mouse.X - ScreenSize.X / 2))) + MathHelper.ToRadians(180);
+                return (float)Math.Atan((Mouse.Y - ScreenSize.Y / 2) / (Mouse.X - ScreenSize.X / 2)) + MathHelper.ToRadians(180);
         }
     }
 }
